@@ -36,14 +36,14 @@ namespace Example
                 }
                 for (int machineNumber = 1; machineNumber <= 2; machineNumber++)
                 {
-                    int t = 0, enroll = 0, e = 0, mode = 0, year = 0, month = 0, day = 0, hour = 0, minute = 0, second = 0;
+                    int tMachineNumber = 0, enrollNumber = 0, eMachineNumber = 0, mode = 0, year = 0, month = 0, day = 0, hour = 0, minute = 0, second = 0;
                     string name = null;
                     Console.WriteLine("Read the logs of terminal " + machineNumber + ": " + control.ReadAllGLogData(machineNumber));
-                    while (control.GetAllGLogData(machineNumber, ref t, ref enroll, ref e, ref mode, ref year, ref month, ref day, ref hour, ref minute, ref second))
+                    while (control.GetAllGLogData(machineNumber, ref tMachineNumber, ref enrollNumber, ref eMachineNumber, ref mode, ref year, ref month, ref day, ref hour, ref minute, ref second))
                     {
-                        control.GetUserName1(machineNumber, enroll, ref name);
+                        control.GetUserName1(machineNumber, enrollNumber, ref name);
                         Console.WriteLine("Log: terminal {0}, user {1} ({2}), verify mode {3}, {4:D4}-{5:D2}-{6:D2} {7:D2}:{8:D2}:{9:D2}",
-                            t, enroll, name, mode, year, month, day, hour, minute, second);
+                            tMachineNumber, enrollNumber, name, mode, year, month, day, hour, minute, second);
                     }
                 }
                 control.DisconnectAll();

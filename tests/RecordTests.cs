@@ -167,11 +167,11 @@ namespace AxSBXPCLib.Tests
         private static List<string> GeneralLogs(AxSBXPC control, bool all)
         {
             List<string> logs = new List<string>();
-            int t = 0, enroll = 0, e = 0, mode = 0, year = 0, month = 0, day = 0, hour = 0, minute = 0, second = 0;
-            while (all ? control.GetAllGLogData(1, ref t, ref enroll, ref e, ref mode, ref year, ref month, ref day, ref hour, ref minute, ref second)
-                : control.GetGeneralLogData(1, ref t, ref enroll, ref e, ref mode, ref year, ref month, ref day, ref hour, ref minute, ref second))
+            int tMachineNumber = 0, enrollNumber = 0, eMachineNumber = 0, mode = 0, year = 0, month = 0, day = 0, hour = 0, minute = 0, second = 0;
+            while (all ? control.GetAllGLogData(1, ref tMachineNumber, ref enrollNumber, ref eMachineNumber, ref mode, ref year, ref month, ref day, ref hour, ref minute, ref second)
+                : control.GetGeneralLogData(1, ref tMachineNumber, ref enrollNumber, ref eMachineNumber, ref mode, ref year, ref month, ref day, ref hour, ref minute, ref second))
             {
-                logs.Add(string.Join(" ", t, enroll, e, mode, year, month, day, hour, minute));
+                logs.Add(string.Join(" ", tMachineNumber, enrollNumber, eMachineNumber, mode, year, month, day, hour, minute));
             }
             return logs;
         }
@@ -182,11 +182,11 @@ namespace AxSBXPCLib.Tests
         private static List<string> SuperLogs(AxSBXPC control, bool all)
         {
             List<string> logs = new List<string>();
-            int t = 0, se = 0, sm = 0, ge = 0, gm = 0, manipulation = 0, backup = 0, year = 0, month = 0, day = 0, hour = 0, minute = 0, second = 0;
-            while (all ? control.GetAllSLogData(2, ref t, ref se, ref sm, ref ge, ref gm, ref manipulation, ref backup, ref year, ref month, ref day, ref hour, ref minute, ref second)
-                : control.GetSuperLogData(2, ref t, ref se, ref sm, ref ge, ref gm, ref manipulation, ref backup, ref year, ref month, ref day, ref hour, ref minute, ref second))
+            int tMachineNumber = 0, sEnrollNumber = 0, sMachineNumber = 0, gEnrollNumber = 0, gMachineNumber = 0, manipulation = 0, backupNumber = 0, year = 0, month = 0, day = 0, hour = 0, minute = 0, second = 0;
+            while (all ? control.GetAllSLogData(2, ref tMachineNumber, ref sEnrollNumber, ref sMachineNumber, ref gEnrollNumber, ref gMachineNumber, ref manipulation, ref backupNumber, ref year, ref month, ref day, ref hour, ref minute, ref second)
+                : control.GetSuperLogData(2, ref tMachineNumber, ref sEnrollNumber, ref sMachineNumber, ref gEnrollNumber, ref gMachineNumber, ref manipulation, ref backupNumber, ref year, ref month, ref day, ref hour, ref minute, ref second))
             {
-                logs.Add(string.Join(" ", t, se, sm, ge, gm, manipulation, backup, year, month, day, hour, minute, second));
+                logs.Add(string.Join(" ", tMachineNumber, sEnrollNumber, sMachineNumber, gEnrollNumber, gMachineNumber, manipulation, backupNumber, year, month, day, hour, minute, second));
             }
             return logs;
         }
