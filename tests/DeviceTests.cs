@@ -9,7 +9,7 @@ namespace AxSBXPCLib.Tests
     public class DeviceTests
     {
         /// <summary>
-        /// Job 2: TCP/IP, serial, SetIPAddress with OpenCommPort, and P2P connections, and each way to end one.
+        /// TCP/IP, serial, SetIPAddress with OpenCommPort, and P2P connections, and each way to end one.
         /// </summary>
         [Fact]
         public void ConnectsAndDisconnectsTerminals()
@@ -45,7 +45,7 @@ namespace AxSBXPCLib.Tests
         }
 
         /// <summary>
-        /// Jobs 2 and 6: a wrong password, an unknown or powered-off terminal and a bad P2P date range fail,
+        /// A wrong password, an unknown or powered-off terminal and a bad P2P date range fail,
         /// each with its code in GetLastError.
         /// </summary>
         [Fact]
@@ -79,7 +79,7 @@ namespace AxSBXPCLib.Tests
         }
 
         /// <summary>
-        /// Job 3: each terminal keeps its own clock; an impossible date is refused and changes nothing.
+        /// Each terminal keeps its own clock; an impossible date is refused and changes nothing.
         /// </summary>
         [Fact]
         public void SetsAndReadsTheTerminalClock()
@@ -101,7 +101,7 @@ namespace AxSBXPCLib.Tests
         }
 
         /// <summary>
-        /// Job 4: settings are kept per terminal and item, status counts what the terminal holds, and the
+        /// Settings are kept per terminal and item, status counts what the terminal holds, and the
         /// identity members answer the terminal's own values.
         /// </summary>
         [Fact]
@@ -143,7 +143,7 @@ namespace AxSBXPCLib.Tests
         }
 
         /// <summary>
-        /// Job 5: enabling, powering off and on, door and bell values, and clearing the terminal's data.
+        /// Enabling, powering off and on, door and bell values, and clearing the terminal's data.
         /// </summary>
         [Fact]
         public void ControlsTheTerminal()
@@ -178,7 +178,7 @@ namespace AxSBXPCLib.Tests
         }
 
         /// <summary>
-        /// Job 14: the host's About box request opens the control's About form; the switches reach it.
+        /// The host's About box request opens the control's About form; the switches reach it.
         /// </summary>
         [Fact]
         public void ShowsTheAboutBoxAndKeepsTheSwitches()

@@ -10,7 +10,7 @@ namespace AxSBXPCLib.Tests
     public class GuardTests
     {
         /// <summary>
-        /// Job 1: before the control is attached, methods, property accessors and the About box
+        /// Before the control is attached, methods, property accessors and the About box
         /// throw InvalidActiveXStateException naming the member.
         /// </summary>
         [Fact]

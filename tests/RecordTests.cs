@@ -10,7 +10,7 @@ namespace AxSBXPCLib.Tests
         private static readonly int[] Template = Enumerable.Range(1, SBXPC.TemplateLength).ToArray();
 
         /// <summary>
-        /// Job 7: enrolls through both forms, reads the records back and the user list, modifies, disables
+        /// Enrolls through both forms, reads the records back and the user list, modifies, disables
         /// and deletes them; a wrong template length and a missing record fail.
         /// </summary>
         [Fact]
@@ -48,7 +48,7 @@ namespace AxSBXPCLib.Tests
         }
 
         /// <summary>
-        /// Job 8: user, company and department names through both forms, per terminal; a missing name is no data.
+        /// User, company and department names through both forms, per terminal; a missing name is no data.
         /// </summary>
         [Fact]
         public void KeepsNames()
@@ -81,7 +81,7 @@ namespace AxSBXPCLib.Tests
         }
 
         /// <summary>
-        /// Job 9: the logs that verifications record, read with and without ReadMark, all, and by position
+        /// The logs that verifications record, read with and without ReadMark, all, and by position
         /// (from 1, clamped); a disabled user records nothing.
         /// </summary>
         [Fact]
@@ -119,7 +119,7 @@ namespace AxSBXPCLib.Tests
         }
 
         /// <summary>
-        /// Job 10: super logs added to the terminal, read with ReadMark, all, and by position (clamped).
+        /// Super logs added to the terminal, read with ReadMark, all, and by position (clamped).
         /// </summary>
         [Fact]
         public void ReadsManagementLogs()

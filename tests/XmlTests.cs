@@ -9,7 +9,7 @@ namespace AxSBXPCLib.Tests
     public class XmlTests
     {
         /// <summary>
-        /// Job 11: values of each kind parse back from one document; a Parse writes at most dwLen elements,
+        /// Values of each kind parse back from one document; a Parse writes at most dwLen elements,
         /// and a missing tag fails.
         /// </summary>
         [Fact]
@@ -55,7 +55,7 @@ namespace AxSBXPCLib.Tests
         }
 
         /// <summary>
-        /// Job 11: glyphs are drawn one bit a pixel, a row starting a new byte; a name glyph needs a connected terminal.
+        /// Glyphs are drawn one bit a pixel, a row starting a new byte; a name glyph needs a connected terminal.
         /// </summary>
         [Fact]
         public void DrawsGlyphs()
@@ -79,7 +79,7 @@ namespace AxSBXPCLib.Tests
         }
 
         /// <summary>
-        /// Job 12: GetDeviceTime answers in the same string, SetUserName sets the name, any other request is
+        /// GetDeviceTime answers in the same string, SetUserName sets the name, any other request is
         /// not supported.
         /// </summary>
         [Fact]
@@ -105,7 +105,7 @@ namespace AxSBXPCLib.Tests
         }
 
         /// <summary>
-        /// Job 13: while capture is on each verification raises OnReceiveEventXML with the control as sender;
+        /// While capture is on each verification raises OnReceiveEventXML with the control as sender;
         /// after StopEventCapture none does, and with no subscriber an event is dropped.
         /// </summary>
         [Fact]
